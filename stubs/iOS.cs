@@ -78,20 +78,20 @@ namespace UIKit
         readonly List<UIView> subviews = new List<UIView>();
         public CGRect Frame { get; set; }
         public nint Tag { get; set; }
-        public UIView Superview { get; private set; }
+        UIView superview;
         public UIView[] Subviews => subviews.ToArray();
 
         public virtual void AddSubview(UIView view)
         {
             view.RemoveFromSuperview();
             subviews.Add(view);
-            view.Superview = this;
+            view.superview = this;
         }
 
         public void RemoveFromSuperview()
         {
-            Superview?.subviews.Remove(this);
-            Superview = null;
+            superview?.subviews.Remove(this);
+            superview = null;
         }
 
         public virtual void TouchesBegan(NSSet touches, UIEvent evt) { }
