@@ -29,4 +29,4 @@ Report("After a drag to the left");
 pages.RemoveAt(0);
 Report("After RemoveAt(0)");
 pages.RemoveAll();
-Console.WriteLine($"After RemoveAll: {pages.ChildrenCount} pages");
+Report("After RemoveAll");

@@ -133,9 +133,15 @@ namespace Shared
             nfloat mLastX;
             nfloat mLastY;
             nfloat deltaX;
+            /// <summary>
+            /// Set once a move has stepped the page and cleared in TouchesBegan, so one drag turns
+            /// at most one page.
+            /// </summary>
+            bool mPaged;
             public override void TouchesBegan(Foundation.NSSet touches, UIEvent evt)
             {
                 mLastX = ((UITouch)touches.AnyObject).LocationInView(this).X;
+                mPaged = false;
                 HorizontalPages?.TouchEvent(EventActions.Down, ((UITouch)touches.AnyObject).LocationInView(this));
                 System.Console.WriteLine($"TouchesBegan-------{mLastX}");
             }
@@ -143,17 +149,19 @@ namespace Shared
             public override void TouchesMoved(Foundation.NSSet touches, UIEvent evt)
             {
                 HorizontalPages?.TouchEvent(EventActions.Move, ((UITouch)touches.AnyObject).LocationInView(this));
-                // mLastX is only set in TouchesBegan, so every further move beyond the slop steps
-                // the index again until the range check in PageIndex stops it.
                 deltaX = ((UITouch)touches.AnyObject).LocationInView(this).X - mLastX;              
                 System.Console.WriteLine($"deltaX-------{deltaX}");
+                // The rest of a drag that has already turned a page is only handed on.
+                if (mPaged) return;
                 // A drag to the left lowers PageIndex and a drag to the right raises it.
                 if (deltaX < -mTouchSlop)
                 {
+                    mPaged = true;
                     HorizontalPages.PageIndex--;
                 }
                 else if (deltaX > mTouchSlop)
                 {
+                    mPaged = true;
                     HorizontalPages.PageIndex++;
                 }
             }
@@ -229,9 +237,11 @@ namespace Shared
         }
         public override void RemoveAll()
         {
+            // Goes to the first page while the pages are still there; with none left, 0 would be
+            // rejected and the old index kept.
+            PageIndex = 0;
             base.RemoveAll();
             ReLocation();
-            PageIndex = 0;
         }
         public override void RemoveAt(int index)
         {

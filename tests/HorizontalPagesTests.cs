@@ -71,13 +71,15 @@ public class HorizontalPagesTests
         Touch(Scroll.TouchesMoved, 120);
         Assert.Equal(0, pages.PageIndex);
         Touch(Scroll.TouchesMoved, 121);
+        Touch(Scroll.TouchesMoved, 150);
         Assert.Equal(1, pages.PageIndex);
+        Touch(Scroll.TouchesEnded, 150);
+        Touch(Scroll.TouchesBegan, 100);
         Touch(Scroll.TouchesMoved, 79);
         Assert.Equal(0, pages.PageIndex);
-        Touch(Scroll.TouchesEnded, 79);
         Touch(Scroll.TouchesCancelled, 79);
-        Assert.Equal(new[] { (EventActions.Down, 100.0), (EventActions.Move, 120), (EventActions.Move, 121),
-            (EventActions.Move, 79), (EventActions.Up, 79), (EventActions.Cancel, 79) }, touches);
+        Assert.Equal(new[] { (EventActions.Down, 100.0), (EventActions.Move, 120), (EventActions.Move, 121), (EventActions.Move, 150),
+            (EventActions.Up, 150), (EventActions.Down, 100), (EventActions.Move, 79), (EventActions.Cancel, 79) }, touches);
     }
 
     [Fact]
@@ -91,6 +93,8 @@ public class HorizontalPagesTests
         pages.RemoveAll();
         Assert.Equal(0, pages.ChildrenCount);
         Assert.Empty(Scroll.Subviews);
+        Assert.Equal((0, 0.0), (pages.PageIndex, Offset));
+        Assert.Equal(new[] { 1, 0 }, changes);
     }
 
     [Fact]
