@@ -71,7 +71,7 @@ namespace Shared
                 // Out-of-range values are ignored, so with no children every assignment is
                 // dropped.
                 if (value < 0 || ChildrenCount <= value) return;
-                var beak = pageIndex;
+                var oldIndex = pageIndex;
                 pageIndex = value;
                 // When refresh is off the index is stored but nothing scrolls and PageChange is
                 // not raised.
@@ -93,7 +93,7 @@ namespace Shared
                 // Scrolls without animation.
                 iosUIScrolView.ScrollRectToVisible(contentRect, false);
             
-                if (beak != pageIndex)
+                if (oldIndex != pageIndex)
                 {
                     PageChange?.Invoke(this, pageIndex);
                 }
