@@ -109,7 +109,7 @@ namespace Shared
             // Defaults are scaled through Application.GetRealWidth. They are written to the fields
             // directly, so no layout runs yet.
             _PagePadding = Application.GetRealWidth(50);
-            _RowPadding= Application.GetRealWidth(100); ;
+            _RowPadding= Application.GetRealWidth(100);
         }
 
         class MyHorizontalPages : UIScrollView
