@@ -118,7 +118,7 @@ namespace Shared
             /// Weak reference, so the scroll view does not keep its owner alive; the touch handlers
             /// use ?. on it.
             /// </summary>
-            [System.WeakAttribute()]
+            [Weak]
             HorizontalPages HorizontalPages;
             public MyHorizontalPages(HorizontalPages HorizontalPages)
             {
