@@ -175,13 +175,11 @@ namespace Shared
             }
             public override void AddSubview(UIView view)
             {
-                var typeName = view.GetType();
                 // Keeps UIImageView children without the int.MinValue tag, and scroll indicator
                 // views, out of Subviews. This lets Subviews indices match page indices for
                 // ReLocation and PageIndex.
-                if (typeName == typeof(UIImageView) && view.Tag != int.MinValue) return;
-                var viewName = view.ToString();
-                if (viewName.Contains("UIScrollViewScrollIndicator")) return;
+                if (view.GetType() == typeof(UIImageView) && view.Tag != int.MinValue) return;
+                if (view.ToString().Contains("UIScrollViewScrollIndicator")) return;
                 base.AddSubview(view);
             }
         }
